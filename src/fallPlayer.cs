@@ -1,0 +1,103 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Ends the run when the player leaves a tile with no ground beneath, and toggles the banner ad by
+/// game state.
+/// </summary>
+public class fallPlayer : MonoBehaviour
+{
+    public float distanc ; 
+    [SerializeField]
+    private GameObject _camera ; 
+    [SerializeField]
+    private GameObject parent ; 
+    [SerializeField]
+    private GameManger _gameManger ; 
+    [SerializeField]
+    private GameObject _scremmPerfabe ; 
+    void Start()
+    {
+        print(gameObject.name);    
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (_gameManger.gameStates =="GamePlay") 
+        {
+            // The banner is hidden only in "GamePlay". The menu, pause and game-over states all
+            // show it.
+            GameObject.Find("Admanger").GetComponent<Admanger>().HideBaner();   
+        }
+        else 
+        {
+            GameObject.Find("Admanger").GetComponent<Admanger>().bannerSHOW(); 
+        }
+    }
+
+    /// <summary>
+    /// Six downward rays are cast: at the player, offset by distanc left and right, and the same
+    /// three points shifted distanc forward. The player falls only if none of them hits any
+    /// collider. The rays have unlimited length, and the &amp;&amp; check stops at the first hit.
+    /// </summary>
+    private void OnTriggerExit(Collider other)
+    {
+        if (other.tag =="tile") 
+
+        {
+            Vector3 _v1 = new Vector3(transform.position.x + distanc  , transform.position.y, transform.position.z);
+            Vector3 _v2 = new Vector3(transform.position.x - distanc, transform.position.y, transform.position.z);
+            Vector3 _v3 = new Vector3(transform.position.x + distanc, transform.position.y, transform.position.z + distanc);
+            Vector3 _v4 = new Vector3(transform.position.x - distanc, transform.position.y, transform.position.z + distanc);
+            Vector3 _v5 = new Vector3(transform.position.x , transform.position.y, transform.position.z + distanc);
+            Vector3 _v7 = new Vector3(transform.position.x , transform.position.y, transform.position.z );
+
+            RaycastHit Hit1, Hit2, Hit3, Hit4, Hit5, Hit6;
+            Ray R1 = new Ray(_v1, Vector3.down);
+            Ray R2 = new Ray(_v7, Vector3.down);
+            Ray R3 = new Ray(_v2, Vector3.down);
+            Ray R4 = new Ray(_v3, Vector3.down);
+            Ray R5 = new Ray(_v5, Vector3.down); 
+            Ray R6 = new Ray(_v4, Vector3.down); 
+            if (!Physics.Raycast(R1, out Hit1) && !Physics.Raycast(R2, out Hit2) && !Physics.Raycast(R3, out Hit3) && !Physics.Raycast(R4, out Hit4) && !Physics.Raycast(R5, out Hit5) && !Physics.Raycast(R6,out Hit6))
+            {
+                _camera.GetComponent<AudioSource>().enabled = false ; 
+                Instantiate(_scremmPerfabe);
+
+                // Saves only a strictly greater score. GetInt returns 0 for a missing key, so any
+                // positive first score is stored.
+                if (parent.GetComponent<Player>().intscore > PlayerPrefs.GetInt("BestScore")) 
+                {
+                    PlayerPrefs.SetInt("BestScore" , parent.GetComponent<Player>().intscore); 
+
+                }
+                _camera.GetComponent<FallowPlayerCame>().enabled = false;
+               parent.GetComponent<Player>()._animator.SetBool("gameover", true);
+                _gameManger.gameStates = "GameOver";
+                StartCoroutine(delayonAnimation());
+                _gameManger._your_score.text = "your score  " + parent.GetComponent<Player>().intscore.ToString();
+                // This reads after the possible SetInt, so it shows the updated best.
+                _gameManger._Best_score.text = "best score  " +  PlayerPrefs.GetInt("BestScore").ToString() ; 
+              print("Player Dead");
+                
+            } 
+        }
+    }
+
+    IEnumerator delayonAnimation()
+    {
+        yield return new WaitForSeconds(1f);
+        parent.GetComponent<Player>()._animator.SetBool("gameover", false);
+        parent.GetComponent<Player>()._animator.SetBool("start", false);
+        _gameManger._cancases[1].enabled = true;
+        _gameManger._cancases[2].enabled = false;
+        _gameManger._cancases[0].enabled = false;
+        _gameManger._cancases[3].enabled = false;
+        _gameManger._cancases[1].GetComponent<Animator>().SetBool("Gameover", true);
+        GameObject.Find("Admanger").GetComponent<Admanger>().fulladsSHow();
+        GameObject.Find("Admanger").GetComponent<Admanger>().Destoryfullad() ; 
+        
+    }
+ }
