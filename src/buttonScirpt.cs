@@ -135,6 +135,6 @@ public class buttonScirpt : MonoBehaviour
      }
 
     public void showleaderboard () {
-       
+        Social.ShowLeaderboardUI();
     }
 }
