@@ -8,7 +8,7 @@ public class Player : MonoBehaviour
     public float score;
     public int intscore;
     public bool firsttime;
-    public float speed = 4;
+    private float speed = 4;
     [SerializeField]
     private GameManger _gameManger;
     private Vector3 dirction;
