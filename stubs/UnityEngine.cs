@@ -133,7 +133,11 @@ public class BoxCollider : Collider
     public Vector3 center, size = new Vector3(1, 1, 1);
     internal float[] min => (transform.position + center - size * 0.5f).xyz;
     internal float[] max => (transform.position + center + size * 0.5f).xyz;
-    internal bool Overlaps(BoxCollider other) => Enumerable.Range(0, 3).All(i => min[i] < other.max[i] && other.min[i] < max[i]);
+    internal bool Overlaps(BoxCollider other)
+    {
+        float[] lo = min, hi = max, otherLo = other.min, otherHi = other.max;
+        return Enumerable.Range(0, 3).All(i => lo[i] < otherHi[i] && otherLo[i] < hi[i]);
+    }
 }
 
 public struct Ray
@@ -153,10 +157,11 @@ public static class Physics
         float[] o = ray.origin.xyz, d = ray.direction.xyz;
         return Engine.Boxes().Any(box =>
         {
+            float[] lo = box.min, hi = box.max;
             float near = 0, far = float.PositiveInfinity;
             for (int i = 0; i < 3; i++)
             {
-                float a = (box.min[i] - o[i]) / d[i], b = (box.max[i] - o[i]) / d[i];
+                float a = (lo[i] - o[i]) / d[i], b = (hi[i] - o[i]) / d[i];
                 near = Math.Max(near, Math.Min(a, b));
                 far = Math.Min(far, Math.Max(a, b));
             }
