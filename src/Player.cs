@@ -30,8 +30,9 @@ public class Player : MonoBehaviour
             firsttime = false;
         }
         if (firsttime) return;
-        transform.position = transform.position + dirction * (speed * Time.deltaTime);
-        score += speed * Time.deltaTime;
+        float step = speed * Time.deltaTime;
+        transform.position = transform.position + dirction * step;
+        score += step;
         intscore = (int)score;
         _textScore.text = intscore.ToString();
     }
