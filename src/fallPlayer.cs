@@ -47,21 +47,20 @@ public class fallPlayer : MonoBehaviour
         if (other.tag =="tile") 
 
         {
-            Vector3 _v1 = new Vector3(transform.position.x + distanc  , transform.position.y, transform.position.z);
-            Vector3 _v2 = new Vector3(transform.position.x - distanc, transform.position.y, transform.position.z);
-            Vector3 _v3 = new Vector3(transform.position.x + distanc, transform.position.y, transform.position.z + distanc);
-            Vector3 _v4 = new Vector3(transform.position.x - distanc, transform.position.y, transform.position.z + distanc);
-            Vector3 _v5 = new Vector3(transform.position.x , transform.position.y, transform.position.z + distanc);
-            Vector3 _v7 = new Vector3(transform.position.x , transform.position.y, transform.position.z );
+            Vector3 right = new Vector3(transform.position.x + distanc  , transform.position.y, transform.position.z);
+            Vector3 left = new Vector3(transform.position.x - distanc, transform.position.y, transform.position.z);
+            Vector3 rightAhead = new Vector3(transform.position.x + distanc, transform.position.y, transform.position.z + distanc);
+            Vector3 leftAhead = new Vector3(transform.position.x - distanc, transform.position.y, transform.position.z + distanc);
+            Vector3 ahead = new Vector3(transform.position.x , transform.position.y, transform.position.z + distanc);
+            Vector3 centre = new Vector3(transform.position.x , transform.position.y, transform.position.z );
 
-            RaycastHit Hit1, Hit2, Hit3, Hit4, Hit5, Hit6;
-            Ray R1 = new Ray(_v1, Vector3.down);
-            Ray R2 = new Ray(_v7, Vector3.down);
-            Ray R3 = new Ray(_v2, Vector3.down);
-            Ray R4 = new Ray(_v3, Vector3.down);
-            Ray R5 = new Ray(_v5, Vector3.down); 
-            Ray R6 = new Ray(_v4, Vector3.down); 
-            if (!Physics.Raycast(R1, out Hit1) && !Physics.Raycast(R2, out Hit2) && !Physics.Raycast(R3, out Hit3) && !Physics.Raycast(R4, out Hit4) && !Physics.Raycast(R5, out Hit5) && !Physics.Raycast(R6,out Hit6))
+            Ray R1 = new Ray(right, Vector3.down);
+            Ray R2 = new Ray(centre, Vector3.down);
+            Ray R3 = new Ray(left, Vector3.down);
+            Ray R4 = new Ray(rightAhead, Vector3.down);
+            Ray R5 = new Ray(ahead, Vector3.down); 
+            Ray R6 = new Ray(leftAhead, Vector3.down); 
+            if (!Physics.Raycast(R1, out _) && !Physics.Raycast(R2, out _) && !Physics.Raycast(R3, out _) && !Physics.Raycast(R4, out _) && !Physics.Raycast(R5, out _) && !Physics.Raycast(R6,out _))
             {
                 _camera.GetComponent<AudioSource>().enabled = false ; 
                 Instantiate(_scremmPerfabe);
