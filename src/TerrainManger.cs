@@ -20,7 +20,7 @@ public class TerrainManger : MonoBehaviour
     {
        print("tilesithc");  
        // Places the piece 20 left of and 50 ahead of the player.
-       terrain[currentTille].localPosition = new Vector3(_player.transform.position.x +-20 , terrain[currentTille].position.y ,_player.transform.position.z + 50 )  ;  
+       terrain[currentTille].localPosition = new Vector3(_player.transform.position.x - 20 , terrain[currentTille].position.y ,_player.transform.position.z + 50 )  ;  
        StartCoroutine(waitsec()) ; 
     }
     IEnumerator waitsec()
